@@ -1,0 +1,12 @@
+namespace LorroMex
+{
+  /// <summary>
+  /// Sound names used by the framework's sound lookup. They must match the sound resources.
+  /// </summary>
+  public class PfadinderSounds
+  {
+    public const string CorrectClick = "ok";
+    public const string WrongClick = "ErrorBuzz";
+    public const string Ready = "Fertig";
+  }
+}
