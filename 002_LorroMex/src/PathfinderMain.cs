@@ -417,6 +417,11 @@ namespace LorroMex
         /// </summary>
         bool FirstUpdate = true;
 
+        void Awake()
+        {
+            gameController = new GameController(this);
+            FmLocalization.AddListener(this);
+        }
         void Update()
         {
             if (FirstUpdate)
@@ -470,7 +475,7 @@ namespace LorroMex
             }
             switch (state)
             {
-                case EsGameState.StandardScreen:
+                case EsGameState.GrundstellungSingleTask:
                     {
                         MainGui.HintWhatToDo = LocPfadfinder.Translated.HintClickStart;
                         MainGui.TextOnStartButton = LocCommon.Translated.ButtonStart;
@@ -481,7 +486,7 @@ namespace LorroMex
                         MainGui.LabelHintWhatToTo.color = Color.red;
                         break;
                     }
-                case EsGameState.BeginningRound:
+                case EsGameState.GrundstellungTimeLimit:
                     {
                         MainGui.HintWhatToDo = LocPfadfinder.Translated.HintClickStart;
                         MainGui.TextOnStartButton = LocCommon.Translated.ButtonStart;
@@ -495,7 +500,7 @@ namespace LorroMex
                     }
                 // In this state the time label shows remaining tasks; ShowRemainingRounds writes
                 // its value into the time field.
-                case EsGameState.SetRounds:
+                case EsGameState.GrundstellungTaskLimit:
                     {
                         MainGui.HintWhatToDo = LocPfadfinder.Translated.HintClickStart;
                         MainGui.TextOnStartButton = LocCommon.Translated.ButtonStart;
@@ -507,7 +512,7 @@ namespace LorroMex
                         MainGui.LabelHintWhatToTo.color = Color.red;
                         break;
                     }
-                case EsGameState.Vorgabe:
+                case EsGameState.Learning:
                     {
                         MainGui.HintWhatToDo = LocPfadfinder.Translated.HintLearning;
                         MainGui.TextOnStartButton = LocCommon.Translated.ButtonContinue;
@@ -524,7 +529,7 @@ namespace LorroMex
                         MainGui.LabelHintWhatToTo.color = HintLabelDefaultColor;
                         break;
                     }
-                case EsGameState.GameEnded:
+                case EsGameState.ErgebnisAnzeigen:
                     {
                         MainGui.HintWhatToDo = LocPfadfinder.Translated.HintClickStart;
                         MainGui.TextOnStartButton = LocCommon.Translated.ButtonStart;
@@ -532,7 +537,7 @@ namespace LorroMex
                         MainGui.LabelHintWhatToTo.color = HintLabelDefaultColor;
                         break;
                     }
-                case EsGameState.ViewHighscore:
+                case EsGameState.Help:
                     {
                         break;
                     }

@@ -46,7 +46,7 @@ namespace LorroMex
         internal void Clear()
         {
             lineList.Clear();
-            SetAllNodesState(EsNodeState.Default, true);
+            SetAllNodesState(EsNodeState.Standard, true);
         }
 
 
