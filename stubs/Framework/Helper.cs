@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 
 namespace LorroMex.Helper
 {
@@ -128,13 +129,22 @@ namespace LorroMex.Helper
         private static readonly List<string> lines = new List<string>();
 
         public static List<string> Lines { get { return lines; } }
+        /// <summary>
+        /// Set by the platform's connection; null where the app has no file access.
+        /// </summary>
+        public static string LogFile { get; set; }
 
         /// <summary>
         /// Adds the calling method and the formatted message to the log.
         /// </summary>
         public static void LogMethod(bool isError, string format, params object[] args)
         {
-            lines.Add(new StackFrame(1).GetMethod().Name + ": " + string.Format(format, args));
+            string line = new StackFrame(1).GetMethod().Name + ": " + string.Format(format, args);
+            lines.Add(line);
+            if (LogFile != null)
+            {
+                File.AppendAllLines(LogFile, new[] { line });
+            }
         }
     }
 

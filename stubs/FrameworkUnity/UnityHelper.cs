@@ -129,12 +129,13 @@ namespace LorroMex.PlatformHelper
     public static class ConnectHelperDLLsToUnity
     {
         /// <summary>
-        /// The data folder is Unity's persistent data path where the app has file access; sounds
-        /// are played by name (printed here).
+        /// The data folder is Unity's persistent data path where the app has file access, and the
+        /// log is written there; sounds are played by name (printed here).
         /// </summary>
         public static void Connect(IFmAppDef appDef)
         {
             FmAppController.DataFolder = appDef.HasFileAccess ? Application.persistentDataPath : null;
+            FmDebug.LogFile = appDef.HasFileAccess ? Path.Combine(Application.persistentDataPath, appDef.AppNameWithoutSpaces + ".log") : null;
             FmSound.Player = delegate (string name)
             {
                 Console.WriteLine("Sound: " + name);
