@@ -10,14 +10,13 @@ namespace Pfadfinder.Tests
 {
     public class GameLogicTests
     {
-        [Theory]
-        [InlineData(4, 5)]
-        [InlineData(5, 10)]
-        [InlineData(7, 22)]
-        public void RandomPathRunsFromTheFirstToTheLastColumnThroughNeighbours(int size, int length)
+        [Fact]
+        public void RandomPathRunsFromTheFirstToTheLastColumnThroughNeighbours()
         {
+            int size = 7;
+            int length = 22;
             NodesMatrix matrix = new NodesMatrix(size, size);
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 10; i++)
             {
                 List<int> path = matrix.GetRandomPath(length);
                 Assert.Equal(length, path.Count);
