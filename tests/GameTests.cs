@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using LorroMex;
 using LorroMex.Helper.Localization;
 using LorroMex.Example;
@@ -38,6 +40,27 @@ namespace Pfadfinder.Tests
             Assert.Contains("Fehler: 2", shown);
             Assert.Contains("Sound: Fertig", shown);
             Assert.All(path, node => Assert.Equal(EsNodeState.KorrektGeklickt, Play.Tile(node)));
+        }
+
+        [Fact]
+        public void EachRoundShowsItsOwnLearningAndSolvingTimes()
+        {
+            Play play = new Play(0);
+            play.Run("play");
+            for (int round = 0; round < 2; round++)
+            {
+                play.Run("start", "wait 3");
+                List<int> path = Play.PathToFind();
+                play.Run("start", "wait 5");
+                string shown = play.Run(path.ConvertAll(node => "click " + node).ToArray());
+                Assert.InRange(Seconds(shown, LocCommonGame.Translated.LearningDuration), 3, 4);
+                Assert.InRange(Seconds(shown, LocCommonGame.Translated.SolvingDuration), 5, 7);
+            }
+        }
+
+        private static double Seconds(string shown, string title)
+        {
+            return double.Parse(Regex.Match(shown, title + ": ([0-9.]+) s").Groups[1].Value, CultureInfo.InvariantCulture);
         }
 
         [Fact]

@@ -233,7 +233,7 @@ namespace UnityEngine
         /// <summary>
         /// A folder in the user's home, named as the product; tests point it elsewhere.
         /// </summary>
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Pfadfinder");
+        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Pfadfinder");
 
         public static bool isWebPlayer { get { return false; } }
 

@@ -52,6 +52,7 @@ namespace LorroMex.Helper
         public void Start()
         {
             elapsed = 0;
+            running = false;
             Resume();
         }
 
