@@ -13,10 +13,8 @@ namespace LorroMex.PlatformHelper
 {
     public interface IFmAppDef
     {
-        string AppName { get; }
         string AppNameWithoutSpaces { get; }
         string ConfigFileName { get; }
-        string LicenseFileName { get; }
         bool HasFileAccess { get; }
     }
 
