@@ -640,6 +640,8 @@ namespace LorroMex
             }
             levelColorTweener.ResetToBeginning();
             levelColorTweener.PlayForward();
+            levelScaleTweener.ResetToBeginning();
+            levelScaleTweener.PlayForward();
         }
         private Color CreateColor(int r, int g, int b)
         {

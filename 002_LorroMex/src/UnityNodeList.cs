@@ -52,10 +52,11 @@ namespace LorroMex
 
         public void SetAllNodesState(EsNodeState state, bool animate)
         {
-            // All resets run before any state is set, so every node is reset before the new states
-            // are applied.
-            foreach (UnityNode node in unityNodes)
-                node.AnimateReset(); 
+            // When animated, all resets run before any state is set, so every node is reset before
+            // the new states are applied.
+            if (animate)
+                foreach (UnityNode node in unityNodes)
+                    node.AnimateReset(); 
 
             foreach (UnityNode node in unityNodes)
                 node.SetState(state);
@@ -144,7 +145,7 @@ namespace LorroMex
         void SetPathNotAnimated(List<Node> logicalNodes)
         {
             UnityNode firstNode = FindNode(logicalNodes[0].NodeNum);
-            firstNode.SetState(logicalNodes[0].State, true);
+            firstNode.SetState(logicalNodes[0].State, false);
 
             for (int i = 0; i < logicalNodes.Count - 1; i++)
             {
