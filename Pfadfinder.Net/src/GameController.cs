@@ -91,12 +91,12 @@ namespace LorroMex
       {
         case Task.CheckResult.Ok:
           fieldView.AddCorrectClickedNode(task.GetTheSecondLastSolvedNode(), nodeNum);
-          FmSound.Play(PfadinderSounds.CorrectClick);
+          FmSound.Play(PfadfinderSounds.CorrectClick);
           break;
         case Task.CheckResult.Error:
           gameResult.AddError();
           fieldView.SetWrongClickedNode(nodeNum);
-          FmSound.Play(PfadinderSounds.WrongClick);
+          FmSound.Play(PfadfinderSounds.WrongClick);
           break;
       }
       if (task.IsCompleted)
@@ -191,7 +191,7 @@ namespace LorroMex
     {
       gameResult.SolvingDuration = clock.Seconds;
       gameView.ShowSolvedPath(FieldViewConnector.GetSolvedPath(task.PathToFind));
-      FmSound.Play(PfadinderSounds.Ready);
+      FmSound.Play(PfadfinderSounds.Ready);
       task = null;
       results.Add(gameResult);
       if (gameLevel.AddResult(gameResult.Success))

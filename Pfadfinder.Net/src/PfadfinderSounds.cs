@@ -3,7 +3,7 @@ namespace LorroMex
   /// <summary>
   /// Sound names used by the framework's sound lookup. They must match the sound resources.
   /// </summary>
-  public class PfadinderSounds
+  public class PfadfinderSounds
   {
     public const string CorrectClick = "ok";
     public const string WrongClick = "ErrorBuzz";
