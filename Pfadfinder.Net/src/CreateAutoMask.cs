@@ -7,19 +7,19 @@ namespace LorroMex
   /// </summary>
   class CreateAutoMask
   {
-    public static FmAutoMaskCollection ForSingleTask(GameResult gameResults)
+    public static FmAutoMaskCollection ForSingleTask(GameResult gameResult)
     {
       FmAutoMaskCollection mask = new FmAutoMaskCollection();
-      mask.AddInt(LocCommonGame.Translated.NumErrors, gameResults.NumErrors);
+      mask.AddInt(LocCommonGame.Translated.NumErrors, gameResult.NumErrors);
       mask.AddEmptySeparator();
-      mask.AddPercent(LocCommonGame.Translated.Level, gameResults.LevelPercent, 0);
+      mask.AddPercent(LocCommonGame.Translated.Level, gameResult.LevelPercent, 0);
       mask.AddEmptySeparator();
-      mask.AddSeconds(LocCommonGame.Translated.LearningDuration, gameResults.LearningDuration);
+      mask.AddSeconds(LocCommonGame.Translated.LearningDuration, gameResult.LearningDuration);
       mask.AddEmptySeparator();
-      mask.AddSeconds(LocCommonGame.Translated.SolvingDuration, gameResults.SolvingDuration);
+      mask.AddSeconds(LocCommonGame.Translated.SolvingDuration, gameResult.SolvingDuration);
       mask.AddEmptySeparator();
       mask.AddSeparator();
-      mask.AddInt(LocCommonGame.Translated.Points, gameResults.Points);
+      mask.AddInt(LocCommonGame.Translated.Points, gameResult.Points);
 
       return mask;
     }

@@ -51,24 +51,24 @@ namespace LorroMex
       float maxPointsProRunde = 5000;
       float speedPointRateForLearning = 0.6f;
       float speedPointRateForThinking = 0.3f;
-      float correctPointRateForThinkingingDuration = 0.1f;
+      float correctPointRateForThinkingDuration = 0.1f;
       float baseDurationPoints      =    2000;
       float baseDurationPointsRateThinkingTime = 0.7f;
       float baseDurationPointsRate  = 0.3f;
       float maxLevel = 16;
-      float minLevel = 22;
-      float maxPathLength = 16;
+      float maxPathLength = 22;
+      float maxDirectionChanges = 16;
 
       float maxLearningPoints = maxPointsProRunde * speedPointRateForLearning;
       float maxThinkingPointsMultiMove = maxPointsProRunde * speedPointRateForThinking;
       float maxThinkingPoints = maxThinkingPointsMultiMove + baseDurationPoints * baseDurationPointsRateThinkingTime;
-      float maxCorrectPointsThinkingTime =  maxPointsProRunde * correctPointRateForThinkingingDuration;
+      float maxCorrectPointsThinkingTime =  maxPointsProRunde * correctPointRateForThinkingDuration;
       float maxCorrectPoints = maxCorrectPointsThinkingTime +  baseDurationPoints * baseDurationPointsRate;
       float gameLevelFactor =  levelParameter.Level / maxLevel;
       // Mixes the share of turns against 16 with the path length against 22, then scales by the
       // level factor.
-      float thinkingTimeFactor =  (chg/maxPathLength + this.task.PathLength/minLevel)/2 * gameLevelFactor;
-      float maxPointspProModus = maxLearningPoints * gameLevelFactor;
+      float thinkingTimeFactor =  (chg/maxDirectionChanges + this.task.PathLength/maxPathLength)/2 * gameLevelFactor;
+      float maxPointsProModus = maxLearningPoints * gameLevelFactor;
       float maxThinkingPointsProModusThinking = maxThinkingPoints * thinkingTimeFactor;
       float maxCorrectPointsProModus = maxCorrectPoints * thinkingTimeFactor;
       float maxThinkingPointsProModusMultiMove = maxThinkingPointsMultiMove * thinkingTimeFactor;
@@ -89,7 +89,7 @@ namespace LorroMex
         thinkingPoints = thinkingPoints * 0.1f;
         learningPoints = learningPoints *0.1f;
       }
-      float sessionPoints = maxPointspProModus + learningPoints + thinkingPoints;
+      float sessionPoints = maxPointsProModus + learningPoints + thinkingPoints;
       float result = MultiplyPoints(sessionPoints, this.numErrors, 0.8f);
       return (int) result;
     }

@@ -139,22 +139,22 @@ namespace LorroMex
 		//Gibt den Knoten oberhalb zurück
 		private int GetUpperNode(int node)
 		{
-			int upleftNode = (node-numCols);
+			int upperNode = (node-numCols);
 			// Any valid node numCols apart is in the same column, so the bounds check does the
 			// real work here.
-			if(IsValidNode(upleftNode) && (GetCol(node) == GetCol(upleftNode)))
+			if(IsValidNode(upperNode) && (GetCol(node) == GetCol(upperNode)))
 			{
-				return upleftNode;
+				return upperNode;
 			}
 			return -1;
 		}
 		//Gibt den Knoten unterhalb zurück
 		private int GetLowerNode(int node)
 		{
-			int downrightNode = (node+numCols);
-			if(IsValidNode(downrightNode) && (GetCol(node) == GetCol(downrightNode)))
+			int lowerNode = (node+numCols);
+			if(IsValidNode(lowerNode) && (GetCol(node) == GetCol(lowerNode)))
 			{
-				return downrightNode;
+				return lowerNode;
 			}
 			return -1;
 		}
@@ -229,7 +229,7 @@ namespace LorroMex
 
                 foreach(int neighbourNode in neighbours)
                 {
-                    bool patIsInZiel = IsNodeInZiel( neighbourNode);
+                    bool neighbourIsInZiel = IsNodeInZiel( neighbourNode);
                     
                     if(IsNodeInPath(neighbourNode, currentPath))
 					{
@@ -238,11 +238,11 @@ namespace LorroMex
 
                     // Only the final step may enter the last column, so paths cannot touch the
                     // goal side too early.
-                    if(!isLastIndex && patIsInZiel)
+                    if(!isLastIndex && neighbourIsInZiel)
 					{
 					    continue;
 				    }
-                    if(isLastIndex && !patIsInZiel)
+                    if(isLastIndex && !neighbourIsInZiel)
 					{
 					    continue;
 				    }
@@ -275,31 +275,31 @@ namespace LorroMex
 		/// </summary>
 		private bool IsDirectionChange(int prevNode, int curNode, int nextNode)
 		{
-			int firstNodeInCol = GetUpperNode(curNode);
-			int lastNodeInCol = GetLowerNode(curNode);
-			int firstNodeInRow = GetLeftNode(curNode);
-			int lastNodeInRow = GetRightNode(curNode);
+			int upperNode = GetUpperNode(curNode);
+			int lowerNode = GetLowerNode(curNode);
+			int leftNode = GetLeftNode(curNode);
+			int rightNode = GetRightNode(curNode);
 
-			if((firstNodeInCol == prevNode) &&
-				(lastNodeInCol == nextNode))
+			if((upperNode == prevNode) &&
+				(lowerNode == nextNode))
 			{
 				//geradeaus
 				return false;
 			}
-			if((firstNodeInCol == nextNode) &&
-			   (lastNodeInCol == prevNode))
+			if((upperNode == nextNode) &&
+			   (lowerNode == prevNode))
 			{
 				//rückwwärts
 				return false;
 			}
-			if((firstNodeInRow == prevNode) &&
-				(lastNodeInRow == nextNode))
+			if((leftNode == prevNode) &&
+				(rightNode == nextNode))
 			{
 				//geradeaus
 				return false;
 			}
-			if((firstNodeInRow == nextNode) &&
-			   (lastNodeInRow == prevNode))
+			if((leftNode == nextNode) &&
+			   (rightNode == prevNode))
 			{
 				//rückwwärts
 				return false;
