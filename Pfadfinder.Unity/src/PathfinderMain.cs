@@ -93,7 +93,7 @@ namespace LorroMex
         /// <summary>
         /// Maps an NGUI widget into the game camera's world units: its position and size as
         /// fractions of the UI camera view, scaled by the FmCameraView dimensions. For example, a
-        /// widget filling the lower half gives percentTop 0.5 and percentBottom 0.5, so with a view
+        /// widget filling the lower half gives percentTop 0.5 and percentHeight 0.5, so with a view
         /// height of 10 the rect is 5 units high.
         /// </summary>
         public Rect GetWorldRectFromNGuiObject(GameObject nguiObject)
@@ -110,24 +110,24 @@ namespace LorroMex
             var camLeft = resizeCam.transform.position.x - camWidth / 2.0f;
 
             var percentTop = Math.Abs((camTop - bounds.max.y) / camHeight); // Abstand zwischen "oben" des Canvas und oben der View in Prozent 
-            var percentBottom = bounds.size.y / camHeight;                      // Größe des Objekts in Prozent, nur Höhe
+            var percentHeight = bounds.size.y / camHeight;                      // Größe des Objekts in Prozent, nur Höhe
             var percentWidth = bounds.size.x / camWidth;
             var percentLeft = Math.Abs((bounds.min.x - camLeft) / camWidth);    // Abstand zwischen "links" und links der View in Prozent
 
             var viewTop = FmCameraView.CameraViewHeight * percentTop;           // Abstand in Einheiten zwischen "oben" des Canvas und oben der View
-            var viewHeight = FmCameraView.CameraViewHeight * percentBottom; // Größe des Objekts in Einheiten, nur Höhe
+            var viewHeight = FmCameraView.CameraViewHeight * percentHeight; // Größe des Objekts in Einheiten, nur Höhe
             var viewCameraYOffset = Math.Abs(FmCameraView.CameraYOffset);
             // The y value is measured from the camera offset downward by the top distance and is
             // passed to Rect as y; SetupNodes takes this y as the top edge and places rows below
             // it.
-            var viewBottom = viewCameraYOffset - viewTop;               // Abstand zwischen "unten" des Canvas und unten der View in Einheiten
+            var fieldTop = viewCameraYOffset - viewTop;               // Oberkante des Objekts in Einheiten
 
             var viewWidth = FmCameraView.CameraViewWidth * percentWidth;  // Größe des Objekts in Einheiten, nur Breite
             var viewLeft = FmCameraView.CameraViewWidth * percentLeft;          // Abstand zwischen "links" und links der View in Einheiten
             var camOffsetX = FmCameraView.CameraXOffset;
-            var viewRight = camOffsetX + viewLeft;
+            var fieldLeft = camOffsetX + viewLeft;
 
-            var fieldRect = new Rect(viewRight, viewBottom, viewWidth, viewHeight);
+            var fieldRect = new Rect(fieldLeft, fieldTop, viewWidth, viewHeight);
 
             return fieldRect;
         }
@@ -433,7 +433,7 @@ namespace LorroMex
         /// <summary>
         /// Takes this object off the language listeners so a destroyed scene is not called back.
         /// </summary>
-        private new void OnDestroy()
+        private void OnDestroy()
         {
             FmLocalization.RemoveListener(this);
         }
@@ -645,7 +645,7 @@ namespace LorroMex
         }
         private Color CreateColor(int r, int g, int b)
         {
-            return new Color((float)r / 255.0f, (float)g / 255.0f, (float)b / 255.0f, 1.0f);
+            return new Color(r / 255.0f, g / 255.0f, b / 255.0f, 1.0f);
         }
 
         internal void OnNodeClicked(UnityNode unityNode)

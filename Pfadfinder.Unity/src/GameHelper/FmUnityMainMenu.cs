@@ -29,8 +29,7 @@ namespace LorroMex.GameHelper
         protected abstract FmMainMenuController GetMainMenuController(IFmMainMenuView view);
 
         /// <summary>
-        /// Not wired up in the shown code; Awake attaches an anonymous delegate with the same body
-        /// instead.
+        /// Not used; Awake attaches an anonymous delegate with the same body instead.
         /// </summary>
         private void OnVariationChanged(FmGameVariation variation)
         {
@@ -62,7 +61,7 @@ namespace LorroMex.GameHelper
         /// Runs after Awake, so the controller already exists when the Esc handler binds to its
         /// cancel request.
         /// </summary>
-        public new void Start()
+        public void Start()
         {
             // The user selection is filled before the Esc handler is registered.
             DataToControls();
